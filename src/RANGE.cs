@@ -1,0 +1,12 @@
+/// <summary>
+/// Range.
+/// </summary>
+public enum RANGE{
+	/// <summary>
+	/// Ordered nearest to farthest.
+	/// </summary>
+	ATTACKRANGE,
+	CLOSERANGE,
+	MIDRANGE,
+	FARRANGE
+}
