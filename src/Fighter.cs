@@ -151,7 +151,7 @@ public class Fighter : MonoBehaviour
 		return hitBox;
 	}
 
-	public void GotHitAt(HITBOX type)
+	public void GotHitAt(HITBOX type, float damage)
 	{
 		// Further hits are ignored until the 0.2 s reaction ends.
 		if(hasHitReaction) return;
@@ -160,6 +160,7 @@ public class Fighter : MonoBehaviour
 		Invoke("ReleaseHitReaction", 0.2f);
 		Debug.Log("Hit : " + type);
 		animCtrler.PlayAnimation(FIGHTERANIM.HITREACTION, 0);
+		GetComponent<HealthSystem>().TakeDamage(damage);
 		switch(type)
 		{
 		case HITBOX.BODY:

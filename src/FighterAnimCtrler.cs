@@ -8,7 +8,7 @@ public class FighterAnimCtrler : MonoBehaviour
 	[HideInInspector]
 	public FIGHTERANIM currentAnimState;
 
-	public void PlayAnimation(FIGHTERANIM state, int stateIndex)
+	public void PlayAnimation(FIGHTERANIM state, int stateIndex = 0)
 	{
 		switch(state)
 		{

@@ -27,7 +27,7 @@ public class HitBox : MonoBehaviour {
 			// Boxes with the same myTag belong to the same fighter, so a fighter cannot hit
 			// itself.
 			if (hbox != null && this.myTag != hbox.myTag) {
-				hbox.GetComponentInParent<Fighter> ().GotHitAt (hbox.type);
+				hbox.GetComponentInParent<Fighter> ().GotHitAt (hbox.type, GetComponentInParent<Fighter> ().stats.attackDamage);
 			}
 		}
 	}
