@@ -131,10 +131,10 @@ public class CharacterSelection : MonoBehaviour
 
     void OnCompleteRewardedVideo()
     {
-        // This SELECT state is replaced by UpdateButtons, which recomputes it from the saved
-        // index.
+        // Only the label changes: UpdateButtons would work the state out again from the saved
+        // index and put "Watch Video" back.
         currentState = BUTTONSTATE.SELECT;
-        UpdateButtons();
+        actionBtnTxt.text = "Select";
     }
 
   

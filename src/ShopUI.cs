@@ -16,18 +16,25 @@ public class ShopUI : MonoBehaviour {
 		int select = PlayerPrefs.GetInt ("gun", 0);
 		currentItem = select;
 		UpdateGunAndButtons ();
+		AdsManager.OnCompleteRewardVideo += this.OnCompleteRewardedVideo;
+		AdsManager.OnFailedRewardedVideo += this.OnFailedRewardedVideo;
+	}
+
+	void OnDisable(){
+		AdsManager.OnCompleteRewardVideo -= this.OnCompleteRewardedVideo;
+		AdsManager.OnFailedRewardedVideo -= this.OnFailedRewardedVideo;
 	}
 
 	void UpdateGunAndButtons(){
 		gunThumb.sprite = allGuns [currentItem];
-		// The next/previous buttons hide at the ends, yet the handlers below wrap around: past the
-		// end goes to 0, before 0 goes to the last.
-		if (currentItem < allGuns.Length - 1) {
+		// The handlers below wrap around: past the end goes to 0, before 0 goes to the last. So
+		// both buttons show while there is more than one gun.
+		if (allGuns.Length > 1) {
 			nextItemBtn.SetActive (true);
 		} else {
 			nextItemBtn.SetActive (false);
 		}
-		if (currentItem > 0) {
+		if (allGuns.Length > 1) {
 			prevItemBtn.SetActive (true);
 		} else {
 			prevItemBtn.SetActive (false);
@@ -92,6 +99,7 @@ public class ShopUI : MonoBehaviour {
 			PlayerPrefs.Save ();
 			UpdateGunAndButtons ();
 		} else if (btnLable.text == "Watch Video") {
+			AdsManager.getInstance.ShowRewardedVideo ();
         }
 	}
 

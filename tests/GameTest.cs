@@ -42,6 +42,16 @@ public abstract class GameTest : IDisposable
 
 	protected static bool Shown(string name) => GameObject.Find(name) != null;
 
+	/// <summary>What `look` prints: the screen as the player sees it.</summary>
+	protected string Look()
+	{
+		Output();
+		Do("look");
+		return Output();
+	}
+
+	protected static T Get<T>(string objectName) => GameObject.Find(objectName).GetComponent<T>();
+
 	public void Dispose()
 	{
 		string rest = output.ToString();
