@@ -17,9 +17,8 @@ public class ContinueUI : MonoBehaviour
     void OnEnable()
     {
         AdsManager.OnCompleteRewardVideo += this.OnCompleteRewardedVideo;
-        // Both handlers are attached to the completion event, so a finished video runs the
-        // continue and also restarts the countdown.
-        AdsManager.OnCompleteRewardVideo += this.OnCancelledRewardedVideo;
+        // A finished video continues the level; a failed one restarts the countdown.
+        AdsManager.OnFailedRewardedVideo += this.OnCancelledRewardedVideo;
         isWatchingVideo = false;
         currentCount = 2;
         // Stops any countdown left from an earlier showing before starting a fresh one.
@@ -31,7 +30,7 @@ public class ContinueUI : MonoBehaviour
     void OnDisable()
     {
         AdsManager.OnCompleteRewardVideo -= this.OnCompleteRewardedVideo;
-        AdsManager.OnCompleteRewardVideo -= this.OnCancelledRewardedVideo;
+        AdsManager.OnFailedRewardedVideo -= this.OnCancelledRewardedVideo;
         CancelInvoke();
     }
 
@@ -88,6 +87,8 @@ public class ContinueUI : MonoBehaviour
     public void OnWatchVide()
     {
         GlobalAudioPlayer.PlaySFX("Tap");
+        // Halts the countdown until the video completes or fails.
+        isWatchingVideo = true;
         AdsManager.getInstance.ShowRewardedVideo();
     }
 

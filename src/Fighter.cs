@@ -81,6 +81,8 @@ public class Fighter : MonoBehaviour
 			// count -1..-5. Switching sides restarts the count, and 5 wraps to 1.
 			if(!isPunching)
 			{
+				// A switch of hands lowers the hand that punched before.
+				if(activeHitBox != null) activeHitBox.isHitting = false;
 				activeHitBox = GetHitBoxOfType(HITBOX.RIGHTHAND);
 				if(activeHitBox != null) activeHitBox.isHitting = true;
 				isPunching = true;
@@ -101,6 +103,7 @@ public class Fighter : MonoBehaviour
 			if(!isPunching)
 			{
 				isPunching = true;
+				if(activeHitBox != null) activeHitBox.isHitting = false;
 				activeHitBox = GetHitBoxOfType(HITBOX.LEFTHAND);
 				if(activeHitBox != null) activeHitBox.isHitting = true;
 				if(!isPunchCombo)
