@@ -262,7 +262,7 @@ namespace UnityEngine
 		// Empties the world, for a test that loads the scene anew.
 		public static void Reset()
 		{
-			foreach (var go in GameObject.all.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
+			DestroyAll();
 			invokes.Clear();
 			routines.Clear();
 			toDestroy.Clear();
@@ -296,10 +296,17 @@ namespace UnityEngine
 			Quit();
 		}
 
+		// As Unity quits: OnApplicationQuit, the saved preferences, then every object is destroyed.
 		public static void Quit()
 		{
 			Broadcast("OnApplicationQuit");
 			PlayerPrefs.Save();
+			DestroyAll();
+		}
+
+		static void DestroyAll()
+		{
+			foreach (var go in GameObject.all.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
 		}
 
 		public static void Command(params string[] words)
