@@ -7,7 +7,6 @@ public class UIManager : MonoBehaviour
 {
 	public UI_Screen[] UIMenus;
 	public UIFader UI_fader;
-	public float fadeDuration = 0.5f;
 
 	public void ShowMenu(SCREEN type, bool fade = false)
 	{
@@ -19,7 +18,7 @@ public class UIManager : MonoBehaviour
 		// Only GameManager's screen changes pass fade.
 		if(fade)
 		{
-			UI_fader.Fade(UIFader.FADE.FadeIn, fadeDuration, 0f);
+			UI_fader.Fade(UIFader.FADE.FadeIn, 0.5f, 0f);
 		}
 	}
 }
