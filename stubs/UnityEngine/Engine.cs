@@ -17,7 +17,7 @@ namespace UnityEngine
 	{
 		// Where everything the stand-in reports is printed; the tests swap it.
 		public static TextWriter Out = Console.Out;
-		public static int frameCount;
+		static int frameCount;
 
 		internal class Pending { public MonoBehaviour owner; public string method; public float due; }
 		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public float wake; public int frame; public bool stopped; }
@@ -59,7 +59,7 @@ namespace UnityEngine
 
 		static List<Behaviour> Behaviours() => GameObject.all.ToList().SelectMany(g => g.components.OfType<Behaviour>()).ToList();
 
-		public static void Broadcast(string name, params object[] args)
+		static void Broadcast(string name, params object[] args)
 		{
 			foreach (var b in Behaviours().Where(b => b.enabledSent)) Send(b, name, args);
 		}

@@ -80,7 +80,7 @@ namespace UnityEngine
 		public static void LogError(object message) => Engine.Print("[error] " + message);
 	}
 
-	public enum KeyCode { None, Escape, Return, Space }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -139,7 +139,6 @@ namespace UnityEngine
 
 		public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) ? v : defaultValue;
 		public static void SetInt(string key, int value) => Values[key] = value;
-		public static void DeleteAll() => Values.Clear();
 
 		public static void Save()
 		{
