@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 
 
 public class AdsManager : MonoBehaviour
@@ -102,10 +103,10 @@ public class AdsManager : MonoBehaviour
 	public void ShareScreenshot()
 	{
 		// The store link is built from this app's own identifier.
-		ShareScreenshotWithText(socialMessage + "\n https://play.google.com/store/apps/details?id=" + Application.identifier);
+		StartCoroutine(ShareScreenshotWithText(socialMessage + "\n https://play.google.com/store/apps/details?id=" + Application.identifier));
 	}
 
-	private void ShareScreenshotWithText(string text)
+	private IEnumerator ShareScreenshotWithText(string text)
 	{
 		// The timestamp gives each share its own file name.
 		string screenShotName = "PlayShot" + System.DateTime.Now.ToString("yyyy-MM-dd_HH-mm-ss") + ".png";
@@ -114,6 +115,8 @@ public class AdsManager : MonoBehaviour
 		// On mobile a bare file name is written under persistentDataPath, which is why the path
 		// above is built from it.
 		ScreenCapture.CaptureScreenshot(screenShotName);
+		// The capture is written at the end of this frame, so the share waits for the next one.
+		yield return null;
 		Share(text, screenShotPath, gameTitle, string.Empty);
 	}
 

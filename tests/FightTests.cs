@@ -265,6 +265,7 @@ public class FightTests : GameTest
 		Assert.DoesNotContain("ShowInterstitialAd", Output());
 		Vector3 enemyPlace = Enemy.transform.position;
 		Do("send NativeMediation OnCompleteRewardedVideo");
+		Assert.DoesNotContain("[error]", Output());
 		Assert.True(Shown("Gameplay"));
 		Assert.True(oldPlayer == null);
 		Assert.Equal(100, Hp(Player));
