@@ -99,10 +99,11 @@ public class ContinueUI : MonoBehaviour
 
     void OnCancelledRewardedVideo()
     {
-        // Resets the countdown to its starting value of 2 and begins again.
+        // Resets the countdown and its sprite to the starting value of 2 and begins again.
         StopAllCoroutines();
         isWatchingVideo = false;
         currentCount = 2;
+        counter.sprite = countSprites[currentCount];
         StartCoroutine(UpdateCounter());
     }
 }

@@ -281,6 +281,7 @@ public class FightTests : GameTest
 		StartLevel(1);
 		Damage(Player, 100);
 		Do("wait 1.6", "wait 3", "click WatchVideo", "wait 3", "send NativeMediation OnFailedRewardedVideo");
+		Assert.Equal("Count3", Get<UnityEngine.UI.Image>("Counter").sprite.name);
 		Do("wait 5.8");
 		Assert.True(Shown("Continue"));
 		Do("wait 0.4", "wait 2.5");
