@@ -14,18 +14,18 @@ public class LevelCompletedUI : MonoBehaviour
 
     void OnEnable()
     {
-        int rt = GameManager.getInstance.currentPlayer.GetComponent<HealthSystem>().CurrentHp;
+        int remainingHp = GameManager.getInstance.currentPlayer.GetComponent<HealthSystem>().CurrentHp;
         // Stars from remaining HP: above 90 is 3, 51–90 is 2, 31–50 is 1, 30 or less is 0. For
         // example 75 HP gives 2 stars.
-        if (rt > 90)
+        if (remainingHp > 90)
         {
             starsCount = 3;
         }
-        else if (rt <= 90 && rt > 50)
+        else if (remainingHp <= 90 && remainingHp > 50)
         {
             starsCount = 2;
         }
-        else if (rt <= 50 && rt > 30)
+        else if (remainingHp <= 50 && remainingHp > 30)
         {
             starsCount = 1;
         }
@@ -65,13 +65,13 @@ public class LevelCompletedUI : MonoBehaviour
 
         // Key is "level" + index + "stars"; LevelInfo reads the same key, so the two formats must
         // match.
-        string sts = "level" + GameManager.getInstance.currentLevel + "stars";
+        string starsKey = "level" + GameManager.getInstance.currentLevel + "stars";
         // Stars are overwritten, not kept at the best, so a worse replay lowers the saved count.
-        PlayerPrefs.SetInt(sts, starsCount);
+        PlayerPrefs.SetInt(starsKey, starsCount);
 
-        string lvl = "level" + (GameManager.getInstance.currentLevel + 1);
+        string nextLevelKey = "level" + (GameManager.getInstance.currentLevel + 1);
         // Unlocks the next level with the "level" + index key LevelInfo checks for value 1.
-        PlayerPrefs.SetInt(lvl, 1);
+        PlayerPrefs.SetInt(nextLevelKey, 1);
 
         // Save writes to disk now so progress survives a crash before a normal quit.
         PlayerPrefs.Save();
