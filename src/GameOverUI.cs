@@ -47,7 +47,7 @@ public class GameOverUI : MonoBehaviour
         Invoke("GoHome", 0.3f);
     }
 
-    public void InitializeGameOver(int time , int remaingtime)
+    public void InitializeGameOver(int time , int remainingTime)
     {
         
     }

@@ -25,7 +25,7 @@ public class GameplayUI : MonoBehaviour {
     }
 
 
-    public void UpdateMagazine(int shootablebulelts)
+    public void UpdateMagazine(int shootableBullets)
     {
 
     }

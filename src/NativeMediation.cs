@@ -13,13 +13,13 @@ public class NativeMediation : MonoBehaviour
 	[Header("Interstitial Ad")]
 	public string interstitialAdUnitId;
 
-	[Header("Rewarded Vide Ad")]
+	[Header("Rewarded Video Ad")]
 	public string rewardedAdUnitId;
 
 	[Header("Test Device")]
 	public string testDeviceId;
 
-	[Header("Charboost")]
+	[Header("Chartboost")]
 	public string chartboostAppId;
 	public string chartboostAppSignature;
 
@@ -60,7 +60,7 @@ public class NativeMediation : MonoBehaviour
 		}
 	}
 
-	//Intersttitial
+	//Interstitial
 	public void ShowInterstitialAd()
 	{
 		if(jo != null)

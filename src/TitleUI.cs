@@ -32,7 +32,7 @@ public class TitleUI : MonoBehaviour
 			OnBack (type);
 		}
 	}
-	public void OnBack(SCREEN thizview)
+	public void OnBack(SCREEN thisView)
     {
 	}
 
