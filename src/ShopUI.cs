@@ -13,8 +13,7 @@ public class ShopUI : MonoBehaviour {
     
 	void OnEnable(){
 		// Saved item index defaults to 0 when nothing has been stored.
-		int select = PlayerPrefs.GetInt ("gun", 0);
-		currentItem = select;
+		currentItem = PlayerPrefs.GetInt ("gun", 0);
 		UpdateGunAndButtons ();
 		AdsManager.OnCompleteRewardVideo += this.OnCompleteRewardedVideo;
 		AdsManager.OnFailedRewardedVideo += this.OnFailedRewardedVideo;
